@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Panels_WPF
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}
