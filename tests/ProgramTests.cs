@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Linq;
 using System.Resources;
 using Mono.Cecil;
